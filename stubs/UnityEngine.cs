@@ -300,8 +300,8 @@ namespace UnityEngine {
 	// time, coroutines and level loads, and the output that logs, loads and URLs are reported to.
 	public static class Engine {
 		public const int FramesPerSecond = 60;
-		public static int frame;
-		public static int loadedLevel = -1;
+		internal static int frame;
+		internal static int loadedLevel = -1;
 		internal static int? levelToLoad;
 		internal static readonly List<GameObject> objects = new List<GameObject> ();
 		static readonly Dictionary<int, Action> levels = new Dictionary<int, Action> ();
