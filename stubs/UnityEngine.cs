@@ -73,6 +73,9 @@ namespace UnityEngine {
 	}
 
 	public class Component : Object {
+		// Unity's messages, coroutines and callbacks reach methods by name, private or not.
+		internal const BindingFlags AnyInstanceMethod = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
 		public GameObject gameObject;
 
 		public Transform transform {
@@ -89,7 +92,7 @@ namespace UnityEngine {
 
 		// An exception in a script is logged and the frame goes on, as in Unity.
 		internal void Message (string methodName) {
-			var method = GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+			var method = GetType ().GetMethod (methodName, AnyInstanceMethod, null, Type.EmptyTypes, null);
 			try {
 				if (method != null) {
 					method.Invoke (this, null);
@@ -116,7 +119,7 @@ namespace UnityEngine {
 		internal bool started;
 
 		public void StartCoroutine (string methodName) {
-			var method = GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			var method = GetType ().GetMethod (methodName, Component.AnyInstanceMethod);
 			Engine.StartCoroutine (this, (IEnumerator)method.Invoke (this, null));
 		}
 	}
