@@ -1,6 +1,6 @@
 // Plays the player's typed commands on the loaded level, doing the engine's part: a tap or drag on
-// an object sends it Unity's mouse messages, a key is held for one frame, and time runs only inside
-// commands. The output gets the engine's reports and what print shows.
+// an object sends it Unity's mouse messages, a key goes down and is held for the frames given, and
+// time runs only inside commands. The output gets the engine's reports and what print shows.
 using System;
 using System.Globalization;
 using System.IO;
@@ -34,7 +34,10 @@ public class Player {
 				break;
 			case "key":
 				var key = (KeyCode)Enum.Parse (typeof (KeyCode), words[1], true);
-				Frame (() => Input.keysHeld.Add (key));
+				Frame (() => Input.keysDown.Add (key));
+				for (int i = words.Length > 2 ? int.Parse (words[2]) : 1; i > 1; i--) {
+					Frame (null);
+				}
 				break;
 			case "wait":
 				for (int i = Engine.FramesOf (Number (words[1])); i > 0; i--) {
@@ -67,11 +70,9 @@ public class Player {
 		return float.Parse (word, CultureInfo.InvariantCulture);
 	}
 
-	// One frame with the player's input; keys are let go after it. A level loaded in it starts in
-	// one more frame.
+	// One frame with the player's input. A level loaded in it starts in one more frame.
 	static void Frame (Action input) {
 		bool loaded = Engine.Frame (input);
-		Input.keysHeld.Clear ();
 		if (loaded) {
 			Engine.Frame (null);
 		}
@@ -103,10 +104,11 @@ public class Player {
 		Frame (() => target.SendMessage ("OnMouseUp"));
 	}
 
-	// An object's transform and each component's state; with no object, the level and GameManager.
+	// An object's transform and each component's state; with no object, the level, the cursor and
+	// GameManager.
 	void Print (GameObject obj) {
 		if (obj == null) {
-			output.WriteLine ("Level " + Application.loadedLevel);
+			output.WriteLine ("Level " + Application.loadedLevel + (Cursor.visible ? ", cursor shown" : ", cursor hidden"));
 			foreach (var field in typeof (GameManager).GetFields ()) {
 				output.WriteLine ("  " + field.Name + " " + field.GetValue (GameManager.Instance));
 			}

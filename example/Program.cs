@@ -4,7 +4,7 @@ using System;
 
 class Program {
 	static void Main () {
-		Console.WriteLine ("Commands: load N, tap NAME, drag NAME X Y [FRAMES], key KEYCODE, wait SECONDS, print [NAME]");
+		Console.WriteLine ("Commands: load N, tap NAME, drag NAME X Y [FRAMES], key KEYCODE [FRAMES], wait SECONDS, print [NAME]");
 		var player = new Player (Console.Out);
 		string line;
 		while ((line = Console.ReadLine ()) != null) {

@@ -145,10 +145,9 @@ public class Drag : MonoBehaviour
 						iTween.MoveTo(GameObject.Find("Coackroach"), iTween.Hash("x", -4.123029f, "y", -2.299579f, "Delay", 0f, "Time", 0f, "easetype", iTween.EaseType.linear));
 						iTween.ScaleTo(GameObject.Find("Coackroach"), iTween.Hash("scale", new Vector3(0f, 0f, 0f), "Delay", 0.2f, "time", 0.5f, "easetype", iTween.EaseType.linear));
 					}
+					// The click plays once, when the item lands in the bin.
+					GameObject.Find("ClickSound").GetComponent<AudioSource>().Play();
 				}
-				// This sits outside the drop-zone test, so the click plays on every drag frame of
-				// a litter item, not only when it lands in the bin.
-				GameObject.Find("ClickSound").GetComponent<AudioSource>().Play();
 			}
 
 		
@@ -552,5 +551,12 @@ public class Drag : MonoBehaviour
 			// VectCheck is set.
 			gameObject.transform.position = GameManager.Instance.DefaultVect;
 		}
+	}
+	
+	void OnDestroy()
+	{
+		// A finished task takes this component off while the button is still held, so OnMouseUp
+		// never comes and the cursor is shown again here.
+		Cursor.visible = true;
 	}
 }

@@ -100,14 +100,14 @@ public class RoomOneClean : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if (Input.GetKey (KeyCode.Escape)) {		// if the back button
+		if (Input.GetKeyDown (KeyCode.Escape)) {		// if the back button
 			Application.LoadLevel(Application.loadedLevel - 1);
 		}
 
 		Debug.Log(GameManager.Instance.SetRoomOne);
-		// Update runs every frame, so each block below reapplies its positions for as long as
-		// SetRoomOne holds that value. These blocks only move objects and never change the
-		// counter.
+		// Update runs every frame, so each block below up to 18 reapplies its positions for as
+		// long as SetRoomOne holds that value. These blocks only move objects and never change
+		// the counter.
 		if (GameManager.Instance.SetRoomOne == 14) {
 			iTween.RotateTo(GameObject.Find("HandIndicator"),iTween.Hash("rotation",new Vector3(0,0,0),"time",0f));
 			iTween.MoveTo(GameObject.Find("HandIndicator"),iTween.Hash("x",2.234181f,"y",0.2040482f,"Delay",0f,"time",0f,"easetype",iTween.EaseType.spring));
@@ -135,8 +135,9 @@ public class RoomOneClean : MonoBehaviour {
 		}
 
     	// At 19 the room is clean. The bucket is moved aside, VectCheck is cleared after Start set
-    	// it true, and the next button slides in.
-    	if (GameManager.Instance.SetRoomOne == 19) {
+    	// it true, and the next button slides in. VectCheck is still set only on the first frame at
+    	// 19, so the button's move and its particles are asked for once.
+    	if (GameManager.Instance.SetRoomOne == 19 && GameManager.Instance.VectCheck) {
 			iTween.MoveTo(GameObject.Find("Bucket"),iTween.Hash("x",-12f,"Delay",0f,"time",0f,"easetype",iTween.EaseType.spring));
 			GameManager.Instance.VectCheck = false;
 			iTween.ScaleTo(GameObject.Find("NextButton"),iTween.Hash("scale", new Vector3 (1.1f, 1.1f, 0f), "Time", 0.5f, "easetype", iTween.EaseType.easeOutBounce, "looptype",iTween.LoopType.pingPong));

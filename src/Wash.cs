@@ -243,7 +243,7 @@ public class Wash : MonoBehaviour {
 	}
 	
 	void Update () {
-		if (Input.GetKey(KeyCode.Escape)) {
+		if (Input.GetKeyDown(KeyCode.Escape)) {
 			Application.LoadLevel(Application.loadedLevel-1);
 		}
 	}

@@ -10,11 +10,12 @@ using System.Reflection;
 
 namespace UnityEngine {
 	public class Object {
-		// A component is taken off its object at once; Destroy(null) does nothing.
+		// A component is taken off its object at once and gets OnDestroy; Destroy(null) does nothing.
 		public static void Destroy (Object obj) {
 			var component = obj as Component;
 			if (component != null) {
 				component.gameObject.components.Remove (component);
+				component.Message ("OnDestroy");
 			}
 		}
 	}
@@ -175,13 +176,14 @@ namespace UnityEngine {
 		Escape = 27
 	}
 
-	// The start sets where the mouse is and which keys are held.
+	// The start sets where the mouse is and which keys go down; the engine lets go of keysDown at
+	// the end of each frame.
 	public static class Input {
 		public static Vector3 mousePosition;
-		public static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode> ();
+		public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode> ();
 
-		public static bool GetKey (KeyCode key) {
-			return keysHeld.Contains (key);
+		public static bool GetKeyDown (KeyCode key) {
+			return keysDown.Contains (key);
 		}
 	}
 
@@ -329,7 +331,7 @@ namespace UnityEngine {
 			levels.Clear ();
 			coroutines.Clear ();
 			PlayerPrefs.ints.Clear ();
-			Input.keysHeld.Clear ();
+			Input.keysDown.Clear ();
 			Cursor.visible = true;
 			Advertisements.Advertisement.initialized = false;
 		}
@@ -373,6 +375,7 @@ namespace UnityEngine {
 					Resume (coroutine);
 				}
 			}
+			Input.keysDown.Clear ();
 			return LoadAskedLevel ();
 		}
 

@@ -36,6 +36,7 @@ public class RoomTests : Playing {
 			Assert.Equal (origin, At (item).localScale);
 		}
 		Assert.Equal (12f, At ("HintBucket").position.x);
+		Assert.True (Cursor.visible);
 	}
 
 	[Fact]
@@ -68,6 +69,8 @@ public class RoomTests : Playing {
 		Assert.Equal (3.863771f, At ("NextButton").position.x);
 		Assert.Equal (50, Part<ParticleEmitter> ("Sparks").particlesEmitted);
 		Assert.Equal (1, Part<AudioSource> ("ThatsGood").timesPlayed);
+		Play ("wait 4");
+		Assert.Equal (50, Part<ParticleEmitter> ("Sparks").particlesEmitted);
 		Play ("tap NextButton", "wait 0.9");
 		Assert.Equal (1, Application.loadedLevel);
 		Play ("wait 0.1");

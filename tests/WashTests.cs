@@ -62,7 +62,7 @@ public class WashTests : Playing {
 		Assert.Contains ("Unity Ads: an ad would show here", output.ToString ());
 		Play ("wait 1");
 		Assert.Contains ("Level 3 is not in the build", output.ToString ());
-		Play ("key Escape");
+		Play ("key Escape 30");
 		Assert.Equal (1, Application.loadedLevel);
 	}
 
