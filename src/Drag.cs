@@ -228,7 +228,7 @@ public class Drag : MonoBehaviour
 		{
 			// This zone overlaps the SnetRight zone for x between 1.91 and 2.26. Only the counter
 			// gate (17 vs 18) decides which stain the mop is cleaning there.
-			if(gameObject.transform.position.x < 2.26f && gameObject.transform.position.x > -3.06f && gameObject.transform.position.y < 2f && gameObject.transform.position.y > (double)1)
+			if(gameObject.transform.position.x < 2.26f && gameObject.transform.position.x > -3.06f && gameObject.transform.position.y < 2f && gameObject.transform.position.y > 1f)
 			{
 				
 				if(GameObject.Find("SnetLeft").GetComponent<tk2dSprite>().color.a > 0f && GameManager.Instance.SetRoomOne == 18)
