@@ -6,14 +6,14 @@ public class MenuTests : Playing {
 	}
 
 	[Fact]
-	public void M1_PolicyButtonOpensThePrivacyPolicy () {
+	public void PolicyButtonOpensThePrivacyPolicy () {
 		Assert.Equal (1000, Part<tk2dSprite> ("PrivacyPolicy").SortingOrder);
 		Play ("tap PrivacyPolicy");
 		Assert.Contains ("Opening URL http://www.studio-site.example/privacy-policy", output.ToString ());
 	}
 
 	[Fact]
-	public void M2_RatePromptShowsOnEverySecondLoad () {
+	public void RatePromptShowsOnEverySecondLoad () {
 		Assert.False (PromptShown);
 		Play ("load 0");
 		Assert.True (PromptShown);

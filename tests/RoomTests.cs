@@ -14,7 +14,7 @@ public class RoomTests : Playing {
 	}
 
 	[Fact]
-	public void R1_TappingChairsFlyAndRoachCountsEach () {
+	public void TappingChairsFlyAndRoachCountsEach () {
 		Play ("load 1", "tap Chair1", "tap Chair2", "wait 1", "tap Fly", "tap Coackroach");
 		Assert.Equal (4, Game.SetRoomOne);
 		Assert.Equal (0f, At ("Chair1").eulerAngles.z);
@@ -27,7 +27,7 @@ public class RoomTests : Playing {
 	}
 
 	[Fact]
-	public void R2_LitterInTheBinCountsOnceAndShrinks () {
+	public void LitterInTheBinCountsOnceAndShrinks () {
 		TidyToFourteen ();
 		Play ("drag Pizza 1 1", "wait 1");
 		Assert.Equal (14, Game.SetRoomOne);
@@ -40,7 +40,7 @@ public class RoomTests : Playing {
 	}
 
 	[Fact]
-	public void R3_FrameThenFootprintsThenStains () {
+	public void FrameThenFootprintsThenStains () {
 		TidyToFourteen ();
 		Play ("tap Frame");
 		Assert.Equal (15, Game.SetRoomOne);
@@ -62,7 +62,7 @@ public class RoomTests : Playing {
 	}
 
 	[Fact]
-	public void R4_CleanRoomBringsNextWhichLoadsTheSinkAndAnAd () {
+	public void CleanRoomBringsNextWhichLoadsTheSinkAndAnAd () {
 		TidyToFourteen ();
 		Play ("tap Frame", "drag Foam 2.5 -2.5 210", "drag Foam -1.2 -2.9 210", "drag Mop 3 1.5 25", "drag Mop 0 1.5 25", "wait 2");
 		Assert.Equal (-12f, At ("Bucket").position.x);
@@ -110,7 +110,7 @@ public class RoomTests : Playing {
 	}
 
 	[Fact]
-	public void D1_DraggedObjectFollowsTheMouseAndReturnsOnRelease () {
+	public void DraggedObjectFollowsTheMouseAndReturnsOnRelease () {
 		Play ("load 1");
 		var seen = new List<string> ();
 		var drag = Part<Drag> ("Mop");

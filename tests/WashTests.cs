@@ -12,7 +12,7 @@ public class WashTests : Playing {
 	}
 
 	[Fact]
-	public void W1_StartRunsTheWaterAndBringsPlate1 () {
+	public void StartRunsTheWaterAndBringsPlate1 () {
 		Play ("load 2", "tap StartButton", "wait 6");
 		Assert.Equal (new Vector3 (1.5f, 1.5f, 0f), At ("Water").localScale);
 		Assert.Equal (new Vector3 (1f, 1f, 0f), At ("SinkWater").localScale);
@@ -22,7 +22,7 @@ public class WashTests : Playing {
 	}
 
 	[Fact]
-	public void W2_SoapFoamsFlaggedPlatesAndTheSpongePlaysTheirFoam () {
+	public void SoapFoamsFlaggedPlatesAndTheSpongePlaysTheirFoam () {
 		Play ("load 2", "tap LiquidSoap", "wait 2.5");
 		Assert.True (Game.Plate1);
 		Assert.True (Part<ParticleSystem> ("SoapDropParticles").isPlaying);
@@ -34,7 +34,7 @@ public class WashTests : Playing {
 	}
 
 	[Fact]
-	public void W3_EachDishWashedLeavesAndTheNextArrives () {
+	public void EachDishWashedLeavesAndTheNextArrives () {
 		Play ("load 2", "tap StartButton", "wait 6", "tap LiquidSoap");
 		Wash ("Plate1");
 		Assert.True (Alpha ("OilSpread1") <= 0f && Alpha ("FoamSpread1") <= 0f);
@@ -47,7 +47,7 @@ public class WashTests : Playing {
 	}
 
 	[Fact]
-	public void W4_StopAfterTheLastGlassDrainsTheSinkAndNextMovesOn () {
+	public void StopAfterTheLastGlassDrainsTheSinkAndNextMovesOn () {
 		Play ("load 1", "load 2", "tap StartButton", "wait 6", "tap LiquidSoap");
 		Wash (dishes);
 		Play ("tap StopButton", "wait 5.6");
